@@ -1,0 +1,12 @@
+/*
+ * Gender values in the ads API namespace: Unknown, Male and Female.
+ */
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+      Unknown,
+      Male,
+      Female
+    }
+}

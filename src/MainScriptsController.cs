@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MainScriptsController : MonoBehaviour {
+
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+
+        Application.targetFrameRate = 60;
+    }
+}
