@@ -1,4 +1,4 @@
-using Enums;
+using static Enums;
 using SimpleJSON;
 using System.Collections.Generic;
 using System.Text;
