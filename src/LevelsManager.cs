@@ -458,7 +458,8 @@ public class LevelsManager : MonoBehaviour
             }
         }
 
-        PlayerPrefs.SetString("LevelSaveData", saveObj.ToString());
+        SavedLevelDataJson = saveObj.ToString();
+        PlayerPrefs.SetString("LevelSaveData", SavedLevelDataJson);
     }
 
     private void OnDestroy()
