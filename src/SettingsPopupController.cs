@@ -17,6 +17,7 @@ public class SettingsPopupController : MonoBehaviour
         
         MusicSlider = MusicVolumeObject.GetComponent<Slider>();
         SoundSlider = SoundVolumeObject.GetComponent<Slider>();
+        BloodSlider = BloodObject.GetComponent<Slider>();
     }
 
     public void Start()
@@ -32,7 +33,7 @@ public class SettingsPopupController : MonoBehaviour
 
     public void BloodChanged()
     {
-        SettingsManager.SetBloodStatus(MusicSlider.value == 1f ? true : false);
+        SettingsManager.SetBloodStatus(BloodSlider.value == 1f ? true : false);
     }
 
     public void SoundVolumeChanged()

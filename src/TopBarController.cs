@@ -1,7 +1,7 @@
 /*
  * Shows the coin, diamond and energy balances in the top bar and opens the energy and store
- * popups. Start finds the managers on the MainScripts object, fills in the current coin and energy
- * values and subscribes to the managers' change events, which keep the texts and slider up to
+ * popups. Start finds the managers on the MainScripts object, fills in the current coin, diamond and
+ * energy values and subscribes to the managers' change events, which keep the texts and slider up to
  * date. OnDestroy removes those subscriptions.
  */
 using UnityEngine;
@@ -28,6 +28,7 @@ public class TopBarController : MonoBehaviour {
         EnergyMngr = GameObject.FindGameObjectWithTag("MainScripts").GetComponent<EnergyManager>();
         DiamondMngr = GameObject.FindGameObjectWithTag("MainScripts").GetComponent<DiamondManager>();
         CoinText.text = "" + CoinMngr.Coin;
+        DiamondText.text = "" + DiamondMngr.Diamond;
         Energy.value = EnergyMngr.Energy;
         CoinMngr.CoinChanged += CoinChanged;
         DiamondMngr.DiamondChanged += DiamondChanged;
