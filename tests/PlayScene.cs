@@ -15,20 +15,20 @@ class PlayScene
     public GameObject Player, Weapon;
     public Camera Main, Zoom, BulletCam;
 
-    /// <summary>Boots, picks mission n of city 0's group 1 (unless mode is "free"), loads PlayScene; it is awake and started.</summary>
-    public static PlayScene Load(int mission = 0, string mode = "missions")
+    /// <summary>Boots, picks mission n of city 0's group 1 (unless mode is "free" or the scene the tutorial), loads the scene; it is awake and started.</summary>
+    public static PlayScene Load(int mission = 0, string mode = "missions", string name = "PlayScene")
     {
         Launch.Game();
         var levels = LevelsManager.Instance;
-        if (mode != "free")
+        if (mode != "free" && name != "tutorial")
         {
             levels.ChangeMissionGroup(1);
             for (int i = 0; i < mission; i++) levels.NextMission();
         }
         PlayerPrefs.SetString("mode", mode);
         var s = new PlayScene();
-        SceneManager.sceneLoaded += (scene, _) => { if (scene.name == "PlayScene") s.Build(); };
-        SceneManager.LoadScene("PlayScene");
+        SceneManager.sceneLoaded += (scene, _) => { if (scene.name == name) s.Build(); };
+        SceneManager.LoadScene(name);
         Host.Frame(0.1f, 2);
         return s;
     }
@@ -91,7 +91,7 @@ class PlayScene
 
         Ctrl = Obj("PlayScreenController", "PlayScreenController").AddComponent<PlayScreenController>();
         Ctrl.EnergyBuyPopup = Host.Prefab(Obj("EnergyBuyPopup"));
-        Ctrl.DamageAlertPopup = Host.Prefab(Obj("DamageAlertPopup"));
+        Ctrl.DamageAlertPopup = Host.Prefab(Obj("DamageAlertPopup", "DamageAlertPopup"));
         Ctrl.ZoomSlider = Obj("ZoomSlider", parent: Ctrl.transform).AddComponent<Slider>();
         Ctrl.ZoomSlider.minValue = 1;
         Ctrl.ZoomSlider.onValueChanged.AddListener(_ => Ctrl.UpdateZoom());
@@ -99,6 +99,7 @@ class PlayScene
         Ctrl.zoomingo.AddComponent<Button>();
         Ctrl.zoomoutgo.AddComponent<Button>();
         Ctrl.sccedhud = Fill(Ctrl.SucceedPanel.AddComponent<SuccessHud>());
+        Ctrl.kazanilanaltin = Ctrl.sccedhud.TotalRewardText;
         Fill(Ctrl.FailedPanel.AddComponent<FailHud>());
         Fill(Ctrl.InfoPanel.AddComponent<BeforeGameInfoHud>());
         Timer = Obj("Timer", parent: Ctrl.transform).AddComponent<Image>().gameObject.AddComponent<timer>();
@@ -116,5 +117,14 @@ class PlayScene
         (Shooting.Bullet, Shooting.BulletHolder) = (Host.Prefab(icon), Ctrl.BulletBaseContainer);
         Shooting.WeapnStabilty = Weapon.AddComponent<WeaponStability>();
         Shooting.PlayerAnimController = Weapon.AddComponent<PlayerAnimations>();
+        if (SceneManager.GetActiveScene().name == "tutorial")
+            foreach (var z in new[] { 20, 40 })
+            {
+                var b = Obj("Bottle", "bottle", pos: new Vector3(5.3f, 9.8f, z));
+                b.layer = LayerMask.NameToLayer("PossibleTarget");
+                b.AddComponent<Collider>().size = Vector3.one * 6;
+                b.AddComponent<AudioSource>();
+                b.AddComponent<bottle>();
+            }
     }
 }
