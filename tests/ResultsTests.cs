@@ -123,7 +123,7 @@ public class ResultsTests
             Assert.False(b);
             Assert.True(b.GetComponent<AudioSource>().isPlaying);
         }
-        Assert.Equal(("20", 5), (s.Bullet.carscoretext.text, s.Shooting.BulletCount));
+        Assert.Equal(("20", true, 5), (s.Bullet.carscoretext.text, s.Bullet.carscoretext.enabled, s.Shooting.BulletCount));
         Host.Frame(0.1f, 570);
         Assert.False(s.Ctrl.SucceedPanel.activeSelf);
         Host.Frame(0.1f, 30);
