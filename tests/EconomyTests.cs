@@ -30,15 +30,6 @@ public class EconomyTests
 
     static GameObject Find(string tag) => GameObject.FindGameObjectWithTag(tag);
 
-    static string Log(Action run)
-    {
-        var old = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { run(); } finally { Console.SetOut(old); }
-        return log.ToString();
-    }
-
     /// <summary>PrevDatee keeps whole seconds: starting early in a second keeps the seconds to the next point whole.</summary>
     static void EarlyInSecond()
     {
@@ -184,7 +175,7 @@ public class EconomyTests
         energy.Energy = 4;
         bar.OpenEnergyBuyPopup();
         Host.Frame(0.1f);
-        string log = Log(() => { Find("EnergyPopup").GetComponent<EnergyBuyPopupController>().WatchVideoClicked(); Host.Frame(0.1f); });
+        string log = Launch.Log(() => { Find("EnergyPopup").GetComponent<EnergyBuyPopupController>().WatchVideoClicked(); Host.Frame(0.1f); });
         Assert.Contains("Ads: rewarded video shown", log);
     }
 
@@ -199,7 +190,7 @@ public class EconomyTests
         Assert.All(new[] { store.BluePrice, store.RedPrice, store.GreenPrice, store.PinkPrice, store.YellowPrice, store.PurplePrice },
             t => Assert.Equal("", t.text));
 
-        Assert.Contains("Store: purchase of 10000gold declined", Log(() => store.BuyAttempt("10000gold")));
+        Assert.Contains("Store: purchase of 10000gold declined", Launch.Log(() => store.BuyAttempt("10000gold")));
         Assert.Equal(1000, coins.Coin);
 
         store.GoExchange();
@@ -246,17 +237,17 @@ public class EconomyTests
     public void AdsShowBannersAndInterstitialsAndRewardedVideosPay()
     {
         GameObject main = null;
-        string log = Log(() => main = Menu());
+        string log = Launch.Log(() => main = Menu());
         Assert.Contains("HandleAdLoaded event received", log);
         Assert.Contains("Ads: banner shown", log);
         var ads = AdmobManager.Instance;
-        log = Log(() => { ads.hidebanner(); ads.showbanner(); }); // play screen's StartGame, mission screen's Start
+        log = Launch.Log(() => { ads.hidebanner(); ads.showbanner(); }); // play screen's StartGame, mission screen's Start
         Assert.Contains("Ads: banner hidden", log);
         Assert.Contains("Ads: banner shown", log);
 
-        log = Log(() => { ads.ShowInterstitial(); Host.Frame(0.1f); });
+        log = Launch.Log(() => { ads.ShowInterstitial(); Host.Frame(0.1f); });
         Assert.DoesNotContain("interstitial shown", log);
-        Assert.Contains("Ads: interstitial shown", Log(ads.ShowInterstitial));
+        Assert.Contains("Ads: interstitial shown", Launch.Log(ads.ShowInterstitial));
 
         var coins = main.GetComponent<CoinManager>();
         var menu = MainMenu();
@@ -323,7 +314,7 @@ public class EconomyTests
         Assert.NotNull(Find("StorePopup"));
 
         var alert = new GameObject("DamageAlertPopup").AddComponent<DamageAlertPopupScript>();
-        string log = Log(() => { menu.MoreGame(); menu.rateusbutton(); alert.GoToArsenal(); Host.Frame(0.1f); });
+        string log = Launch.Log(() => { menu.MoreGame(); menu.rateusbutton(); alert.GoToArsenal(); Host.Frame(0.1f); });
         Assert.Contains("OpenURL https://play.google.com/store/search?q=examplestudio", log);
         Assert.Equal(2, log.Split("OpenURL https://play.google.com/store/apps/details?id=com.example.game").Length - 1);
         Assert.False(alert);

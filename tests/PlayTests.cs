@@ -44,12 +44,7 @@ public class PlayTests
     {
         var s = PlayScene.Load();
         var c = s.Ctrl;
-        var console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        c.StartGame();
-        Console.SetOut(console);
-        Assert.Contains("Ads: banner hidden", log.ToString());
+        Assert.Contains("Ads: banner hidden", Launch.Log(c.StartGame));
         Assert.False(c.InfoPanel.activeSelf);
         Host.Frame(0.1f, 30);
         Assert.Equal((1f, "57"), (Time.timeScale, c.timetext.text));

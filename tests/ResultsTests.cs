@@ -13,15 +13,6 @@ public class ResultsTests
     static bool Saved(int group) =>
         JSON.Parse(PlayerPrefs.GetString("LevelSaveData"))["Cities"][0]["MissionGroups"][group]["Missions"][0].AsBool;
 
-    static string Log(Action a)
-    {
-        var console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { a(); } finally { Console.SetOut(console); }
-        return log.ToString();
-    }
-
     // Starts play and hits two vehicles put ahead (the mission's two cars), then lets the bullet camera end.
     static void Win(PlayScene s)
     {
@@ -43,7 +34,7 @@ public class ResultsTests
         s.Ctrl.StartGame();
         Host.Frame(0.1f, 599);
         Assert.False(s.Ctrl.FailedPanel.activeSelf);
-        var log = Log(() => Host.Frame(0.1f, 3));
+        var log = Launch.Log(() => Host.Frame(0.1f, 3));
         var hud = s.Ctrl.FailedPanel.GetComponent<FailHud>();
         Assert.Equal((true, 0f), (s.Ctrl.FailedPanel.activeSelf, Time.timeScale));
         Assert.Equal(("Görev başarısız. Konvoy kaçtı.", "Süre doldu"), (hud.FailMessage.text, hud.FailReasonText.text));
@@ -68,7 +59,7 @@ public class ResultsTests
         Assert.Equal((1250, "50", true), (Coins(), s.Ctrl.sccedhud.TotalRewardText.text, s.Ctrl.SucceedPanel.activeSelf));
         Assert.Empty(GameObject.FindGameObjectsWithTag("DamageAlertPopup"));
 
-        var log = Log(() =>
+        var log = Launch.Log(() =>
         {
             s.Ctrl.GoToMissionsScreenads();
             Host.Frame(0.1f, 2);
