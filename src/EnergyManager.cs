@@ -69,7 +69,7 @@ public class EnergyManager : MonoBehaviour
         double remainingFullMinutes = Math.Floor(totalMinutesPast / EnergyAddInterval);
         Energy += Convert.ToInt32(remainingFullMinutes);
         double remainSeconds = totalMinutesPast - remainingFullMinutes * EnergyAddInterval;
-        if (remainingFullMinutes > 0)
+        if (remainingFullMinutes > 0 && Energy < MaxEnergy)
         {
             DateTime nextDate = DateTime.Now.AddMinutes(remainSeconds * -1);
             PlayerPrefs.SetString("PrevDatee", nextDate.ToString());

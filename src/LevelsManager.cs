@@ -407,7 +407,7 @@ public class LevelsManager : MonoBehaviour
 
             this.ActiveCity.MissionGroups[0].basladimi = true;
             int city = 0;
-            city = this.ActiveCity.Id;
+            city = System.Math.Max(this.ActiveCity.Id, PlayerPrefs.GetInt("basladimi"));
 
             PlayerPrefs.SetInt("basladimi", city);
             print(PlayerPrefs.GetInt("basladimi"));

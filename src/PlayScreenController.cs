@@ -573,8 +573,12 @@ public class PlayScreenController : MonoBehaviour
 
     public void RestartMissions() 
     {
+        if (mode == "free")
+        {
+            SceneManager.LoadScene("PlayScene");
+        }
 		//Second Scene
-		if(ActiveCity.Id == 0)
+		else if(ActiveCity.Id == 0)
 		{           
             if(ActiveMissionGroup.Id == 0)
             {

@@ -148,6 +148,19 @@ public class EconomyTests
     }
 
     [Fact]
+    public void CatchingUpToFullEnergyLeavesNoIntervalRunningSoASpendWaitsTenMinutes()
+    {
+        Host.Reset();
+        PlayerPrefs.SetInt("UserEnergy", 1);
+        PlayerPrefs.SetString("PrevDatee", DateTime.Now.AddMinutes(-47).ToString());
+        var energy = Launch.Game(keepPrefs: true).GetComponent<EnergyManager>();
+        Assert.Equal(5, energy.Energy);
+        EarlyInSecond();
+        energy.PlayGame();
+        Assert.Equal((4, 600), (energy.Energy, EnergyManager.RemainingTime));
+    }
+
+    [Fact]
     public void EnergyPopupOpensBelowFullBuysWithDiamondsOrOpensTheStore()
     {
         var main = Menu();

@@ -96,6 +96,29 @@ public class LevelsTests
     }
 
     [Fact]
+    public void ReplayingAnEarlierCitysLastMissionKeepsTheFurthestCityUnlockedAcrossALaunch()
+    {
+        Launch.Game();
+        var lm = LevelsManager.Instance;
+        lm.baslat();
+        lm.UpdateSelectedMission();
+        for (int i = 0; i < 6; i++)
+        {
+            if (i % 3 > 0) lm.NextMission();
+            lm.ActiveMission.Completed = true;
+            lm.kontrol();
+        }
+        lm.PreviousCity();
+        lm.PreviousCity();
+        Assert.Equal((0, 1, 2, 2), (lm.ActiveCity.Id, lm.ActiveMissionGroup.Id, lm.ActiveMission.Id, PlayerPrefs.GetInt("basladimi")));
+        lm.kontrol();
+
+        Launch.Game(keepPrefs: true);
+        LevelsManager.Instance.baslat();
+        Assert.True(LevelsManager.Instance.Cities[2].MissionGroups[0].basladimi);
+    }
+
+    [Fact]
     public void WhenAllAreCompleteTheLastGroupAndMissionAreActive()
     {
         Launch.Game();

@@ -99,6 +99,15 @@ public class ResultsTests
     }
 
     [Fact]
+    public void RestartInFreeModePlaysFreeModeAgainInThePlayScene()
+    {
+        var s = PlayScene.Load(0, "free");
+        s.Ctrl.RestartMissions();
+        Host.Frame(0.1f, 2);
+        Assert.Equal(("PlayScene", "free"), (SceneManager.GetActiveScene().name, PlayerPrefs.GetString("mode")));
+    }
+
+    [Fact]
     public void TutorialBottlesBreakWithTheirSoundForTenPointsWithoutBulletsAndTheSixtySecondCountdownPaysThem()
     {
         var s = PlayScene.Load(name: "tutorial");
