@@ -25,6 +25,18 @@ public class LevelsTests
         return popup;
     }
 
+    /// <summary>Completes count missions from the active one as wins do, moving on within the three-mission groups.</summary>
+    static void Complete(LevelsManager lm, int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            if (i % 3 > 0) lm.NextMission();
+            lm.ActiveMission.Completed = true;
+            lm.kontrol();
+            lm.SaveGame();
+        }
+    }
+
     [Fact]
     public void PickingTurkishRewritesTextsAndLevelTextsKeepingProgressAndIsSaved()
     {
@@ -32,9 +44,7 @@ public class LevelsTests
         var lm = LevelsManager.Instance;
         lm.baslat();
         lm.UpdateSelectedMission();
-        lm.ActiveMission.Completed = true;
-        lm.kontrol();
-        lm.SaveGame();
+        Complete(lm, 1);
         var info = new GameObject("Info").AddComponent<BeforeGameInfoHud>();
         info.SumText = T(); info.DescriptionText = T(); info.MainHeader = T();
         var fail = new GameObject("Fail").AddComponent<FailHud>();
@@ -76,13 +86,7 @@ public class LevelsTests
         lm.baslat();
         lm.UpdateSelectedMission();
         Assert.Equal((0, 1, 0), (lm.ActiveCity.Id, lm.ActiveMissionGroup.Id, lm.ActiveMission.Id));
-        for (int i = 0; i < 3; i++)
-        {
-            if (i > 0) lm.NextMission();
-            lm.ActiveMission.Completed = true;
-            lm.kontrol();
-            lm.SaveGame();
-        }
+        Complete(lm, 3);
         Assert.Equal((1, 0, 0), (lm.ActiveCity.Id, lm.ActiveMissionGroup.Id, lm.ActiveMission.Id));
         Assert.Equal(1, PlayerPrefs.GetInt("basladimi"));
 
@@ -102,12 +106,7 @@ public class LevelsTests
         var lm = LevelsManager.Instance;
         lm.baslat();
         lm.UpdateSelectedMission();
-        for (int i = 0; i < 6; i++)
-        {
-            if (i % 3 > 0) lm.NextMission();
-            lm.ActiveMission.Completed = true;
-            lm.kontrol();
-        }
+        Complete(lm, 6);
         lm.PreviousCity();
         lm.PreviousCity();
         Assert.Equal((0, 1, 2, 2), (lm.ActiveCity.Id, lm.ActiveMissionGroup.Id, lm.ActiveMission.Id, PlayerPrefs.GetInt("basladimi")));
