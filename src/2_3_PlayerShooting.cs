@@ -69,7 +69,7 @@ public class PlayerShooting : MonoBehaviour
 
     private void AddBullet()
     {
-        if (BulletCount++ == bullets.Length)
+        if (++BulletCount == bullets.Length)
         {
             CancelInvoke("AddBullet");
             PlayScreenCtrl.ReloadFinished();

@@ -85,6 +85,7 @@ public class CreateBullet : MonoBehaviour {
         truckcorrect.SetActive(false);
         destroycorrect.SetActive(false);
         buscorrect.SetActive(false);
+        airplanecorrect.SetActive(false);
         scoreimage.SetActive(false);
         scoretext.enabled = false;
         scene = SceneManager.GetActiveScene();

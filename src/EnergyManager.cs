@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class EnergyManager : MonoBehaviour
 {
@@ -55,13 +56,13 @@ public class EnergyManager : MonoBehaviour
         }
         if (PlayerPrefs.GetString("PrevDatee", "nope") == "nope")
         {
-            PlayerPrefs.SetString("PrevDatee", DateTime.Now.ToString());
+            PlayerPrefs.SetString("PrevDatee", DateTime.Now.ToString(CultureInfo.InvariantCulture));
         }
-        string dateStr = PlayerPrefs.GetString("PrevDatee", DateTime.Now.ToString());
+        string dateStr = PlayerPrefs.GetString("PrevDatee", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 
-        DateTime prevDate = DateTime.Parse(dateStr);
+        DateTime prevDate = DateTime.Parse(dateStr, CultureInfo.InvariantCulture);
         TimeSpan diffDate = DateTime.Now - prevDate;
-        double totalMinutesPast = diffDate.TotalMinutes;
+        double totalMinutesPast = Math.Max(0, diffDate.TotalMinutes);
 
         // With 25 minutes elapsed, 2 whole intervals add 2 points, the leftover 5 minutes go into
         // remainSeconds, and PrevDatee moves to 5 minutes before now so that partial interval is
@@ -72,7 +73,7 @@ public class EnergyManager : MonoBehaviour
         if (remainingFullMinutes > 0 && Energy < MaxEnergy)
         {
             DateTime nextDate = DateTime.Now.AddMinutes(remainSeconds * -1);
-            PlayerPrefs.SetString("PrevDatee", nextDate.ToString());
+            PlayerPrefs.SetString("PrevDatee", nextDate.ToString(CultureInfo.InvariantCulture));
         }
 
         if (Energy < MaxEnergy)//Next timer for energy
@@ -97,7 +98,7 @@ public class EnergyManager : MonoBehaviour
     {
         this.Energy++;
         Debug.Log("added on: " + DateTime.Now.ToString());
-        PlayerPrefs.SetString("PrevDatee", DateTime.Now.ToString());
+        PlayerPrefs.SetString("PrevDatee", DateTime.Now.ToString(CultureInfo.InvariantCulture));
         if (Energy < MaxEnergy)
         {
             RemainingTime = Convert.ToInt32(60 * EnergyAddInterval);

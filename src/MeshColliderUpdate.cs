@@ -4,6 +4,7 @@ public class MeshColliderUpdate : MonoBehaviour
 {
     private SkinnedMeshRenderer meshRenderer;
     private MeshCollider collider;
+    private Mesh curMesh;
 
     void FixedUpdate() { }
 
@@ -19,7 +20,10 @@ public class MeshColliderUpdate : MonoBehaviour
     /// </summary>
     public void UpdateCollider()
     {
-        Mesh curMesh = new Mesh();
+        if (curMesh == null)
+        {
+            curMesh = new Mesh();
+        }
         meshRenderer.BakeMesh(curMesh);
         collider.sharedMesh = null;
         collider.sharedMesh = curMesh;

@@ -521,6 +521,7 @@ public class PlayScreenController : MonoBehaviour
 
     public void GoToWeaponsScreen() 
     {
+        Time.timeScale = 1;
         SoundMngr.City.Stop();
         SoundMngr.Theme.Play();
 
@@ -529,6 +530,7 @@ public class PlayScreenController : MonoBehaviour
 
     public void GoToMissionsScreen()
     {
+        Time.timeScale = 1;
         if(mode =="free")
         {
             SoundMngr.City.Stop();
@@ -548,6 +550,7 @@ public class PlayScreenController : MonoBehaviour
 
     public void GoToMissionsScreenads()
     {
+        Time.timeScale = 1;
 
         int income = int.Parse(kazanilanaltin.text.ToString());
         PlayerPrefs.SetInt("rewardadsgold", income);
@@ -573,6 +576,7 @@ public class PlayScreenController : MonoBehaviour
 
     public void RestartMissions() 
     {
+        Time.timeScale = 1;
         if (mode == "free")
         {
             SceneManager.LoadScene("PlayScene");

@@ -19,8 +19,8 @@ public class WeaponStability : MonoBehaviour {
     void Update () {
         if (devam)
         {
-            StabilityPos.x = Mathf.Sin(Time.time * 2) / (stabilityFactor/ 20) - sekme;
-            StabilityPos.y = Mathf.Sin(Time.time * 1.3f) * 0.5f/ (stabilityFactor / 20);
+            StabilityPos.x = Mathf.Sin(Time.time * 2) / (stabilityFactor/ 20f) - sekme;
+            StabilityPos.y = Mathf.Sin(Time.time * 1.3f) * 0.5f/ (stabilityFactor / 20f);
             transform.localRotation = Quaternion.Euler(StabilityPos);
 
         }

@@ -1,6 +1,6 @@
 /*
- * Breaks the bottle: calling patlat waits 0.1 seconds, plays the glass clip on this object's
- * AudioSource, then destroys the object.
+ * Breaks the bottle: calling patlat waits 0.1 seconds, plays the glass clip where the bottle stands
+ * at its AudioSource's volume, then destroys the object; the clip plays on after it is gone.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -31,7 +31,7 @@ public class bottle : MonoBehaviour
     IEnumerator patlat(float time)
     {
         yield return new WaitForSeconds(time);
-        audioSource.PlayOneShot(glasssound);
+        AudioSource.PlayClipAtPoint(glasssound, transform.position, audioSource.volume);
         Destroy(this.gameObject);
     }
 }

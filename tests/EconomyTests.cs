@@ -1,6 +1,7 @@
 // Jobs 4 to 12: coins, diamonds, energy, store, purchases, exchange, ads, settings and the main menu,
 // through Boot and the real scripts, with the screens and popups built as their scenes hold them.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -124,7 +125,7 @@ public class EconomyTests
         Host.Reset();
         EarlyInSecond();
         PlayerPrefs.SetInt("UserEnergy", 2);
-        PlayerPrefs.SetString("PrevDatee", DateTime.Now.AddMinutes(-25).ToString());
+        PlayerPrefs.SetString("PrevDatee", DateTime.Now.AddMinutes(-25).ToString(CultureInfo.InvariantCulture));
         var energy = Menu(keepPrefs: true).GetComponent<EnergyManager>();
         Assert.Equal((4, 300), (energy.Energy, EnergyManager.RemainingTime));
 
@@ -142,9 +143,18 @@ public class EconomyTests
         Assert.Equal((4, 600), (energy.Energy, EnergyManager.RemainingTime));
         MainMenu().RemoveCoinTest();
         Assert.Equal(3, energy.Energy);
-        PlayerPrefs.SetString("PrevDatee", DateTime.Now.AddMinutes(-12).ToString()); // paused for 12 minutes
+        PlayerPrefs.SetString("PrevDatee", DateTime.Now.AddMinutes(-12).ToString(CultureInfo.InvariantCulture)); // paused for 12 minutes
         energy.gameObject.SendMessage("OnApplicationPause", false);
         Assert.Equal(4, energy.Energy);
+
+        // A refill clock started under one device culture is read back at a launch under another.
+        energy.Energy = 5;
+        CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+        EarlyInSecond();
+        energy.PlayGame();
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        energy = Launch.Game(keepPrefs: true).GetComponent<EnergyManager>();
+        Assert.Equal((4, 600), (energy.Energy, EnergyManager.RemainingTime));
     }
 
     [Fact]
@@ -152,7 +162,7 @@ public class EconomyTests
     {
         Host.Reset();
         PlayerPrefs.SetInt("UserEnergy", 1);
-        PlayerPrefs.SetString("PrevDatee", DateTime.Now.AddMinutes(-47).ToString());
+        PlayerPrefs.SetString("PrevDatee", DateTime.Now.AddMinutes(-47).ToString(CultureInfo.InvariantCulture));
         var energy = Launch.Game(keepPrefs: true).GetComponent<EnergyManager>();
         Assert.Equal(5, energy.Energy);
         EarlyInSecond();
@@ -237,6 +247,8 @@ public class EconomyTests
         Assert.Equal(("10", "200"), (ex.DiamondIF.text, ex.CoinText.text));
         ex.DiamondIF.text = "";
         Assert.Equal("0", ex.CoinText.text);
+        ex.DiamondIF.text = "-3";
+        Assert.Equal(("0", "0"), (ex.DiamondIF.text, ex.CoinText.text));
         ex.DiamondIF.text = "3";
         Assert.Equal("60", ex.CoinText.text);
 

@@ -124,7 +124,7 @@ class PlayScene
                 b.layer = LayerMask.NameToLayer("PossibleTarget");
                 b.AddComponent<Collider>().size = Vector3.one * 6;
                 b.AddComponent<AudioSource>();
-                b.AddComponent<bottle>();
+                b.AddComponent<bottle>().glasssound = new AudioClip();
             }
     }
 }

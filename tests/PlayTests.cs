@@ -85,6 +85,12 @@ public class PlayTests
         Assert.Equal(("2", 1f, true), (s.Bullet.carscoretext.text, Time.timeScale, s.Main.enabled));
         Assert.True(c.SucceedPanel.activeSelf);
         Assert.True(LevelsManager.Instance.Cities[0].MissionGroups[1].Missions[0].Completed);
+
+        // One grip upgrade raises stability from 20 to 25, which narrows the sway by that fraction.
+        WeaponsManager.Instance.SelectedWeapon.UpgradeLevels[Enums.Upgrade.Grip] = 1;
+        c.RestartMissions();
+        Host.Frame(0.1f, 2);
+        Assert.Equal(Mathf.Sin(Time.time * 1.3f) * 0.5f / 1.25f, s.Weapon.GetComponent<WeaponStability>().StabilityPos.y, 4);
     }
 
     [Fact]

@@ -39,6 +39,10 @@ public class ResultsTests
         Assert.Equal((true, 0f), (s.Ctrl.FailedPanel.activeSelf, Time.timeScale));
         Assert.Equal(("Görev başarısız. Konvoy kaçtı.", "Süre doldu"), (hud.FailMessage.text, hud.FailReasonText.text));
         Assert.Contains("Ads: interstitial shown", log);
+
+        s.Ctrl.GoToMissionsScreen();
+        Host.Frame(0.1f);
+        Assert.Equal(("MissionScreen", 1f), (SceneManager.GetActiveScene().name, Time.timeScale));
     }
 
     [Fact]
@@ -115,13 +119,14 @@ public class ResultsTests
         s.Ctrl.StartGame();
         foreach (var b in bottles)
         {
+            var clip = b.GetComponent<bottle>().glasssound;
             Host.Frame(0.1f, 4);
             s.Ctrl.AttemptShoot();
             Host.Frame(0.06f);
             Assert.True(b);
             Host.Frame(0.06f);
             Assert.False(b);
-            Assert.True(b.GetComponent<AudioSource>().isPlaying);
+            Assert.Contains(GameObject.FindGameObjectsWithTag("Untagged"), g => g.GetComponent<AudioSource>() is { isPlaying: true } a && a.clip == clip);
         }
         Assert.Equal(("20", true, 5), (s.Bullet.carscoretext.text, s.Bullet.carscoretext.enabled, s.Shooting.BulletCount));
         Host.Frame(0.1f, 570);

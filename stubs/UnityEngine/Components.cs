@@ -28,10 +28,20 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1;
+        public AudioClip clip;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => isPlaying = true;
+
+        /// <summary>Plays the clip on a new "One shot audio" object at the position; with no clip lengths here, it stays until the scene changes.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+        {
+            var source = new GameObject("One shot audio").AddComponent<AudioSource>();
+            source.transform.position = position;
+            (source.clip, source.volume) = (clip, volume);
+            source.Play();
+        }
     }
 
     public class Material : Object { }
