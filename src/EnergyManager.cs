@@ -60,7 +60,12 @@ public class EnergyManager : MonoBehaviour
         }
         string dateStr = PlayerPrefs.GetString("PrevDatee", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 
-        DateTime prevDate = DateTime.Parse(dateStr, CultureInfo.InvariantCulture);
+        DateTime prevDate;
+        if (!DateTime.TryParse(dateStr, CultureInfo.InvariantCulture, DateTimeStyles.None, out prevDate))
+        {
+            // A date saved by an earlier version is in the device's culture.
+            prevDate = DateTime.Parse(dateStr);
+        }
         TimeSpan diffDate = DateTime.Now - prevDate;
         double totalMinutesPast = Math.Max(0, diffDate.TotalMinutes);
 
