@@ -92,8 +92,8 @@ public class CreateBullet : MonoBehaviour {
 
         BulletCam = GameObject.FindGameObjectWithTag("BulletCam").GetComponent<Camera>();
 
-        string tutorial = PlayerPrefs.GetString ("mode");
-        if (tutorial == "free") {
+        string mode = PlayerPrefs.GetString ("mode");
+        if (mode == "free") {
 			scoreimage.SetActive (true);
 			scoretext.enabled = true;
             degerscore = 0;
@@ -270,8 +270,8 @@ public class CreateBullet : MonoBehaviour {
 
                     if (timer < StartToTargetTime - 0.2f)
                     {
-                        Vector3 PosCAm = Vector3.Lerp(CamNewPos, CamFinishPos, fracJourney * .9f);
-                        BulletCam.transform.position = Bullet.transform.TransformPoint(PosCAm);
+                        Vector3 CamPos = Vector3.Lerp(CamNewPos, CamFinishPos, fracJourney * .9f);
+                        BulletCam.transform.position = Bullet.transform.TransformPoint(CamPos);
                     }
 
                     if (timer > StartToTargetTime)

@@ -70,14 +70,14 @@ public class EnergyManager : MonoBehaviour
         double totalMinutesPast = Math.Max(0, diffDate.TotalMinutes);
 
         // With 25 minutes elapsed, 2 whole intervals add 2 points, the leftover 5 minutes go into
-        // remainSeconds, and PrevDatee moves to 5 minutes before now so that partial interval is
+        // remainMinutes, and PrevDatee moves to 5 minutes before now so that partial interval is
         // kept.
-        double remainingFullMinutes = Math.Floor(totalMinutesPast / EnergyAddInterval);
-        Energy += Convert.ToInt32(remainingFullMinutes);
-        double remainSeconds = totalMinutesPast - remainingFullMinutes * EnergyAddInterval;
-        if (remainingFullMinutes > 0 && Energy < MaxEnergy)
+        double fullIntervals = Math.Floor(totalMinutesPast / EnergyAddInterval);
+        Energy += Convert.ToInt32(fullIntervals);
+        double remainMinutes = totalMinutesPast - fullIntervals * EnergyAddInterval;
+        if (fullIntervals > 0 && Energy < MaxEnergy)
         {
-            DateTime nextDate = DateTime.Now.AddMinutes(remainSeconds * -1);
+            DateTime nextDate = DateTime.Now.AddMinutes(remainMinutes * -1);
             PlayerPrefs.SetString("PrevDatee", nextDate.ToString(CultureInfo.InvariantCulture));
         }
 
@@ -85,7 +85,7 @@ public class EnergyManager : MonoBehaviour
         {
             this.CancelInvoke();
             // In the same example, (10 - 5) * 60 gives 300 seconds until the next point.
-            float nextEnergyAdd = Convert.ToSingle((EnergyAddInterval - remainSeconds) * 60);
+            float nextEnergyAdd = Convert.ToSingle((EnergyAddInterval - remainMinutes) * 60);
             RemainingTime = Convert.ToInt32(nextEnergyAdd);
             Invoke("AddEnergyByTime", nextEnergyAdd);
         }

@@ -92,15 +92,15 @@ public class LanguageManager : MonoBehaviour
         var json = Resources.Load<TextAsset>("languages");
         JSONNode jsonNode = JSON.Parse(json.text);
 
-        JSONArray languageyArray = jsonNode["Languages"].AsArray;
-        for (int i = 0; i < languageyArray.Count; i++)
+        JSONArray languageArray = jsonNode["Languages"].AsArray;
+        for (int i = 0; i < languageArray.Count; i++)
         {
             Language lang = new Language();
-            lang.LevelJsonName = languageyArray[i]["LevelJsonName"].Value;
-            lang.Name = languageyArray[i]["Name"].Value;
-            lang.Id = languageyArray[i]["Id"].AsInt;
+            lang.LevelJsonName = languageArray[i]["LevelJsonName"].Value;
+            lang.Name = languageArray[i]["Name"].Value;
+            lang.Id = languageArray[i]["Id"].AsInt;
 
-            JSONClass words = languageyArray[i]["Words"].AsObject;
+            JSONClass words = languageArray[i]["Words"].AsObject;
             lang.Words = new Dictionary<string, string>();
             foreach (var item in words)
             {

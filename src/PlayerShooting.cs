@@ -166,8 +166,8 @@ public class PlayerShooting : MonoBehaviour
 
                     if (carexplosion == true)
                     {
-                        CreateBullet CreateBulltty = GameObject.FindGameObjectWithTag("BulletScript").GetComponent<CreateBullet>();
-                        CreateBulltty.FireBullet(gameObject.transform.position, shootHit.point, gameObject.transform.rotation);
+                        CreateBullet bulletScript = GameObject.FindGameObjectWithTag("BulletScript").GetComponent<CreateBullet>();
+                        bulletScript.FireBullet(gameObject.transform.position, shootHit.point, gameObject.transform.rotation);
                         reloadTimeForStart = 0.1f;
                         shootObject.gameObject.tag = "bombedcar";
 
@@ -189,8 +189,8 @@ public class PlayerShooting : MonoBehaviour
             hitDataList = hitDataList.OrderBy(x => x.Distance).ToList();
             if (!PlayScreenCtrl.IsThereAnyTargetAlive())
             {
-                CreateBullet CreateBulltty = GameObject.FindGameObjectWithTag("BulletScript").GetComponent<CreateBullet>();
-                CreateBulltty.FireBullet(gameObject.transform.position, shootHit.point, gameObject.transform.rotation);
+                CreateBullet bulletScript = GameObject.FindGameObjectWithTag("BulletScript").GetComponent<CreateBullet>();
+                bulletScript.FireBullet(gameObject.transform.position, shootHit.point, gameObject.transform.rotation);
                 reloadTimeForStart = 0.1f;
             }
         }

@@ -174,10 +174,10 @@ public class WeaponsScreenController : MonoBehaviour
             // Handle finger movements based on TouchPhase
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                Vector2 toucDeltaPos = Input.GetTouch(0).deltaPosition;
+                Vector2 touchDeltaPos = Input.GetTouch(0).deltaPosition;
                 // Dragging left raises the angle. For example, a −10 px move in a 1/60 s frame
                 // adds 10 × 30 / 60 = 5 degrees.
-                weaponTargetAngle -= toucDeltaPos.x * 30 * Time.deltaTime;
+                weaponTargetAngle -= touchDeltaPos.x * 30 * Time.deltaTime;
             }
         }
         if (ScreenMngr.ActiveScreen == Enums.Screen.WeaponUpgrade)
