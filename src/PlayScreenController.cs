@@ -552,7 +552,7 @@ public class PlayScreenController : MonoBehaviour
     {
         Time.timeScale = 1;
 
-        int income = int.Parse(kazanilanaltin.text.ToString());
+        int income = int.Parse(kazanilanaltin.text);
         PlayerPrefs.SetInt("rewardadsgold", income);
         AdmobManager.Instance.ShowRewardedVideo();
 

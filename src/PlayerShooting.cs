@@ -124,7 +124,7 @@ public class PlayerShooting : MonoBehaviour
         }
         shootRay.origin = transform.position;
         shootRay.direction = transform.forward;
-        Debug.DrawRay(transform.position, transform.forward * 100000, UnityEngine.Color.green, 20);
+        Debug.DrawRay(transform.position, transform.forward * range, UnityEngine.Color.green, 20);
         if (Physics.Raycast(shootRay, out shootHit, this.range, possibleTargetMask))
         {
 
