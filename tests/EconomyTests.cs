@@ -1,4 +1,4 @@
-// Jobs 4 to 12: coins, diamonds, energy, store, purchases, exchange, ads, settings and the main menu,
+// Coins, diamonds, energy, store, purchases, exchange, ads, settings and the main menu,
 // through Boot and the real scripts, with the screens and popups built as their scenes hold them.
 using System;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Issue 3 tests: the language switch and level progress through Boot and the real classes.
+// The language switch and level progress through Boot and the real classes.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

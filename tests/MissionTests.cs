@@ -1,4 +1,4 @@
-// Mission screen (job 16) and mission start (job 17), on the screen built as the MissionScreen scene holds it.
+// The mission screen and the mission start, on the screen built as the MissionScreen scene holds it.
 using System;
 using System.IO;
 using UnityEngine;

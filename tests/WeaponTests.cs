@@ -1,4 +1,4 @@
-// Jobs 13 to 15: the weapon screen, list and upgrades, on a weapon screen built as the scene holds it.
+// The weapon screen, list and upgrades, on a weapon screen built as the scene holds it.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
